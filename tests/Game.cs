@@ -31,9 +31,28 @@ public abstract class Game
         Engine.Frame();
     }
 
+    /// <summary>Taps the screen n times, a frame each.</summary>
+    protected static void Tap(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Engine.Tap();
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>Plays the tutorial on an empty save, which writes the starting save, and reaches the menu.</summary>
+    protected static void StartingSave()
+    {
+        Load("message");
+        Tap(11);
+        Engine.Frame();
+    }
+
     protected static T Script<T>() => Engine.Scripts.OfType<T>().First();
 
-    protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+    /// <summary>The text that the named object holds, shown or not.</summary>
+    protected static string Text(string name) => Engine.Objects.First(o => o.name == name).GetComponent<Text>().text;
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
