@@ -54,8 +54,9 @@ public class StoryTests : Game
     {
         PlayerPrefs.SetInt("use_stage", 2);
         Load("message");
+        Tap(1);
         Assert.Equal("アストリット", Text("stand_text"));
-        Tap(2);
+        Tap(1);
         Assert.Equal("女性", Text("stand_text"));
         Tap(1);
         Assert.Equal("アストリット", Text("stand_text"));

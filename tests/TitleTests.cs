@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -28,9 +29,17 @@ public class TitleTests : Game
     [Fact]
     public void Loading_shows_a_tip_is_kept_and_is_removed_only_once_the_battle_is_ready()
     {
+        HashSet<string> tips = new HashSet<string>();
+        for (int i = 0; i < 20; i++)
+        {
+            Load("menu");
+            Assert.NotEqual("", Text("tips_text"));
+            tips.Add(Text("tips_title_text"));
+            UnityEngine.Object.Destroy(GameObject.Find("LoadingCanvas"));
+        }
+        Assert.True(tips.Count > 1);
         Load("menu");
-        Assert.NotEqual("", Text("tips_title_text"));
-        Assert.NotEqual("", Text("tips_text"));
+        GameObject canvas = GameObject.Find("LoadingCanvas");
         Script<Loading>().Destroy_Button();
         Assert.True(Shown("LoadingCanvas"));
 
@@ -40,6 +49,7 @@ public class TitleTests : Game
         Tap(9);
         Assert.Equal("stage", Engine.scene);
         Engine.Frame();
+        Assert.Same(canvas, GameObject.Find("LoadingCanvas"));
         Assert.Equal("Touch Start", Text("load_text"));
         Script<Loading>().Destroy_Button();
         Assert.False(Shown("LoadingCanvas"));
