@@ -14,7 +14,7 @@ namespace UnityEngine
         static Dictionary<string, object> save;
         static string path;
 
-        static Dictionary<string, object> Save
+        static Dictionary<string, object> Keys
         {
             get
             {
@@ -31,22 +31,22 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key) => Save.TryGetValue(key, out object v) && v is int i ? i : 0;
-        public static float GetFloat(string key) => Save.TryGetValue(key, out object v) && v is float f ? f : 0f;
-        public static string GetString(string key) => Save.TryGetValue(key, out object v) && v is string s ? s : "";
+        public static int GetInt(string key) => Keys.TryGetValue(key, out object v) && v is int i ? i : 0;
+        public static float GetFloat(string key) => Keys.TryGetValue(key, out object v) && v is float f ? f : 0f;
+        public static string GetString(string key) => Keys.TryGetValue(key, out object v) && v is string s ? s : "";
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
 
         public static void DeleteAll()
         {
-            Save.Clear();
+            Keys.Clear();
             Write();
         }
 
         static void Set(string key, object value)
         {
-            Save[key] = value;
+            Keys[key] = value;
             Write();
         }
 

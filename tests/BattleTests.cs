@@ -7,13 +7,20 @@ public class BattleTests : Game
     static stage_data Stage => Script<stage_data>();
 
     /// <summary>Starts the battle of that stage on a new starting save changed by the given keys.</summary>
-    static void Battle(int stage, params (string key, int value)[] save)
+    static void Battle(int stage, params (string key, object value)[] save)
     {
         PlayerPrefs.DeleteAll();
         StartingSave();
         foreach (var (key, value) in save)
         {
-            PlayerPrefs.SetInt(key, value);
+            if (value is float f)
+            {
+                PlayerPrefs.SetFloat(key, f);
+            }
+            else
+            {
+                PlayerPrefs.SetInt(key, (int)value);
+            }
         }
         PlayerPrefs.SetInt("use_stage", stage);
         Load("stage");
@@ -169,9 +176,7 @@ public class BattleTests : Game
     [Fact]
     public void Stage_5_s_enemy_uses_three_moves()
     {
-        Battle(5, ("A", 0), ("A_cost", 0), ("S_base", 100));
-        PlayerPrefs.SetFloat("HP", 100000f);
-        Load("stage");
+        Battle(5, ("A", 0), ("A_cost", 0), ("S_base", 100), ("HP", 100000f));
         Stage.Next_button();
         HashSet<string> seen = new HashSet<string>();
         for (int turn = 0; turn < 40; turn++)
@@ -239,9 +244,7 @@ public class BattleTests : Game
     {
         for (int attempt = 0; ; attempt++)
         {
-            Battle(1, ("P4", 1), ("S_base", 100));
-            PlayerPrefs.SetFloat("HP", 1f);
-            Load("stage");
+            Battle(1, ("P4", 1), ("S_base", 100), ("HP", 1f));
             Stage.Next_button();
             Stage.A_skill();
             Engine.Run(4f);
@@ -289,9 +292,7 @@ public class BattleTests : Game
     [Fact]
     public void The_first_clear_of_stage_5_goes_to_the_last_story()
     {
-        Battle(5, ("A_base", 1000), ("S_base", 100), ("scenario", 5));
-        PlayerPrefs.SetFloat("HP", 100000f);
-        Load("stage");
+        Battle(5, ("A_base", 1000), ("S_base", 100), ("scenario", 5), ("HP", 100000f));
         Stage.Next_button();
         for (int turn = 0; !Shown("next_panel"); turn++)
         {
