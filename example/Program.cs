@@ -12,13 +12,14 @@ using UnityEngine.UI;
 /// </summary>
 static class Program
 {
-    static Dictionary<GameObject, (bool active, string text)> screen = new Dictionary<GameObject, (bool, string)>();
+    static Dictionary<GameObject, (bool active, bool inView, string text, GameObject parent)> screen = new Dictionary<GameObject, (bool, bool, string, GameObject)>();
 
     static void Main(string[] args)
     {
         Engine.SceneBuilder = name =>
         {
             Console.WriteLine("scene: " + name);
+            screen = screen.Where(o => Engine.Objects.Contains(o.Key)).ToDictionary(o => o.Key, o => o.Value);
             Scenes.Build(name);
         };
         Engine.LoadScene(args.Length > 0 ? args[0] : "title");
@@ -61,12 +62,20 @@ static class Program
         {
             Console.WriteLine("error: " + (e.InnerException ?? e).Message);
         }
-        var now = Engine.Objects.ToDictionary(o => o, o => (active: o.activeSelf, text: o.GetComponent<Text>()?.text));
+        var now = Engine.Objects.ToDictionary(o => o, o => (active: o.activeSelf, inView: o.activeInHierarchy, text: o.GetComponent<Text>()?.text, parent: o.transform.parent?.gameObject));
+        foreach (var (obj, state) in screen.Where(o => !now.ContainsKey(o.Key) && (o.Value.parent == null || now.ContainsKey(o.Value.parent))))
+        {
+            Console.WriteLine("removed: " + obj.name);
+        }
         foreach (var (obj, state) in now)
         {
             if (!screen.TryGetValue(obj, out var before))
             {
-                if (obj.activeInHierarchy && !string.IsNullOrEmpty(state.text))
+                if (!state.active)
+                {
+                    Console.WriteLine("hidden: " + obj.name);
+                }
+                else if (state.inView && !string.IsNullOrEmpty(state.text))
                 {
                     Console.WriteLine(obj.name + ": " + state.text.Replace("\n", "\\n"));
                 }
@@ -76,7 +85,7 @@ static class Program
             {
                 Console.WriteLine((state.active ? "shown: " : "hidden: ") + obj.name);
             }
-            if (state.text != before.text)
+            if (state.text != before.text || state.inView && !before.inView && !string.IsNullOrEmpty(state.text))
             {
                 Console.WriteLine(obj.name + ": " + state.text.Replace("\n", "\\n"));
             }
