@@ -56,7 +56,7 @@ public abstract class Game
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
-    /// <summary>The sounds that the action plays, one "sound: NAME" line each.</summary>
+    /// <summary>What the action prints: the sounds it plays, one "sound: NAME" line each, and the example's lines.</summary>
     protected static string Sounds(Action action)
     {
         TextWriter console = Console.Out;
