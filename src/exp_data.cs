@@ -731,10 +731,10 @@ public class exp_data : MonoBehaviour
     void NextLvText(int lv)
     {
         // Levels 4, 6 and 9 are where skills unlock. Levels 9 and up fall through to default and
-        // show "all learned"; so do 0 and negative values, which a fresh save, reading Lv as 0,
-        // would also hit.
+        // show "all learned"; so do negative values. A fresh save reads Lv as 0.
         switch (lv)
         {
+            case 0:
             case 1:
             case 2:
             case 3:

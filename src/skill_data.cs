@@ -103,14 +103,15 @@ public class skill_data : MonoBehaviour
     }
 
     /// <summary>
-    /// Maps level to unlocked entry count: 1-3 gives 1, 4-5 gives 2, 6-8 gives 3, anything else,
-    /// including 0 or negative, gives 4.
+    /// Maps level to unlocked entry count: 0 (a fresh save) to 3 gives 1, 4-5 gives 2, 6-8 gives 3,
+    /// anything else, including negative, gives 4.
     /// </summary>
     int Lv_c(int lv)
     {
         int re = 0;
         switch (lv)
         {
+            case 0:
             case 1:
             case 2:
             case 3:

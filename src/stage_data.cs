@@ -637,6 +637,7 @@ public class stage_data : MonoBehaviour
             case 5:
                 if(atk_p == 0){
                     e_atk = PlayerPrefs.GetInt("e_A") + slap - p_def;
+                    if (e_atk < 0){ e_atk = 0; }
                     // シールエッジ also removes three times its damage from the SP gauge, and this can
                     // go below zero. The gauge then regains the damage taken, further down.
                     int sp = PlayerPrefs.GetInt("now_sp") - e_atk*3;

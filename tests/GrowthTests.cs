@@ -4,7 +4,7 @@ using Xunit;
 public class GrowthTests : Game
 {
     [Fact]
-    public void Get_exp_doubles_the_gold_and_sets_exp_to_it()
+    public void Get_exp_spends_the_gold_and_adds_twice_it_to_the_exp()
     {
         PlayerPrefs.SetInt("gold", 150);
         PlayerPrefs.SetInt("exp", 20);
@@ -12,8 +12,8 @@ public class GrowthTests : Game
 
         Script<_get_button>().Get_exp();
 
-        Assert.Equal(300, PlayerPrefs.GetInt("gold"));
-        Assert.Equal(300, PlayerPrefs.GetInt("exp"));
+        Assert.Equal(0, PlayerPrefs.GetInt("gold"));
+        Assert.Equal(320, PlayerPrefs.GetInt("exp"));
     }
 
     [Fact]
