@@ -9,7 +9,7 @@ public class result_data : MonoBehaviour
 {
 
     Text[] text_ui = new Text[15]; //テキストUIを格納
-    string tmp = "F";//スコアの得意度を格納するための変数。
+    string total_rank = "F";//スコアの得意度を格納するための変数。
 
     // Use this for initialization
     void Start()
@@ -21,58 +21,55 @@ public class result_data : MonoBehaviour
             text_ui[i] = parentsObj.transform.GetChild(i).GetComponent<Text>();
         }
 
-        int syoudou = PlayerPrefs.GetInt("get_exp");//獲得したEXPを宣言。
-        int syogo = PlayerPrefs.GetInt("get_gold");//獲得したGoldを宣言。
+        int get_exp = PlayerPrefs.GetInt("get_exp");//獲得したEXPを宣言。
+        int get_gold = PlayerPrefs.GetInt("get_gold");//獲得したGoldを宣言。
         // For example, now_hp 110 with HP 220 gives 0.5, which shows as 50%.
-        float hi = PlayerPrefs.GetFloat("now_hp") / PlayerPrefs.GetFloat("HP");//最大HPで残りHPを割ることによって0.0～1.0のHP残量決定
-        float mai_f = hi * 100;//0.0～1.0のフローを0.0～100.0に計算し直す。
+        float hp_ratio = PlayerPrefs.GetFloat("now_hp") / PlayerPrefs.GetFloat("HP");//最大HPで残りHPを割ることによって0.0～1.0のHP残量決定
         // The cast truncates, so 49.9 shows as 49.
-        int mai_i = (int)mai_f;//int表示にするためにまず、intにキャスト。
-        float kai = PlayerPrefs.GetFloat("now_mp") / PlayerPrefs.GetFloat("MP");//最大MPで残りMPを割ることによって0.0～1.0のMP残量決定
-        float kai_f = kai * 100;//0.0～1.0のフローを0.0～100.0に計算し直す。
-        int kai_i = (int)kai_f;//int表示にするためにまず、intにキャスト。
+        int hp_percent = (int)(hp_ratio * 100);//0.0～1.0のフローを0.0～100.0に計算し直して、intにキャスト。
+        float mp_ratio = PlayerPrefs.GetFloat("now_mp") / PlayerPrefs.GetFloat("MP");//最大MPで残りMPを割ることによって0.0～1.0のMP残量決定
+        int mp_percent = (int)(mp_ratio * 100);//0.0～1.0のフローを0.0～100.0に計算し直して、intにキャスト。
 
         //こっからアイテム&サバイブ補正(ここから)
-        float syo = (PlayerPrefs.GetFloat("ItemPena") / 100) - 1;
+        float item_pena = (PlayerPrefs.GetFloat("ItemPena") / 100) - 1;
         // Turns the penalty into a ratio where higher is better. For example, ItemPena 20 gives 1
         // - 0.2 = 0.8, which shows as 80%.
-        float sya_f = syo * -1;//itempanaをー1倍してる。itempanaの数字が大きいほど防御できてないので-1倍してIntにキャスト。
-        int sya_i = (int)(sya_f * 100);//キャストしないと0.0～1.0のfloat表示になってしまう。
+        float item_ratio = item_pena * -1;//itempanaをー1倍してる。itempanaの数字が大きいほど防御できてないので-1倍してIntにキャスト。
+        int item_percent = (int)(item_ratio * 100);//キャストしないと0.0～1.0のfloat表示になってしまう。
         // For example, overkill 75 gives 0.5, which shows as 50%. Values above 150 go past 1.0.
-        float ru = PlayerPrefs.GetFloat("overkill") / 150;//サバイブポイント(整数)を150で変化して、0～1.0に正規化
-        float ruu = (ru * 100);//0～100の小数に戻してる
-        int ruuu = (int)(ruu);//小数切り捨て
+        float overkill_ratio = PlayerPrefs.GetFloat("overkill") / 150;//サバイブポイント(整数)を150で変化して、0～1.0に正規化
+        int overkill_percent = (int)(overkill_ratio * 100);//0～100に戻して小数切り捨て
 
         // Sum of the four percentages. For example, 50 + 50 + 80 + 50 = 230.
-        int tettei = mai_i + kai_i + sya_i + ruuu;//スコア加算。
+        int total_score = hp_percent + mp_percent + item_percent + overkill_percent;//スコア加算。
 
         // When the item ratio is under 100%, the total is capped at 375, which keeps it below the
         // SS threshold of 400.
-        if ((sya_i < 100) & (tettei > 375))//アイテム補正が100未満の場合
+        if ((item_percent < 100) & (total_score > 375))//アイテム補正が100未満の場合
         {
-            tettei = 375;//スコア375で固定する。
+            total_score = 375;//スコア375で固定する。
         }
 
 
         //テキストに値を入れる作業(それぞれ以後テキストの値が変更されなければ)固定
-        text_ui[0].text = syoudou.ToString() + "EXP";//エクスペリエンスに加算するための数値
-        text_ui[1].text = syogo.ToString() + "G";//金に加算するための数値
-        text_ui[2].text = mai_i.ToString() + "%";//HPが半分以上でＳとかランクをつけるため
-        text_ui[3].text = kai_i.ToString() + "%";//MPが半分以上でＳとかランクをつけるため
-        text_ui[4].text = sya_i.ToString() + "%";//アイテム補正
-        text_ui[5].text = ruuu.ToString() + "%";//サバイブ補正
+        text_ui[0].text = get_exp.ToString() + "EXP";//エクスペリエンスに加算するための数値
+        text_ui[1].text = get_gold.ToString() + "G";//金に加算するための数値
+        text_ui[2].text = hp_percent.ToString() + "%";//HPが半分以上でＳとかランクをつけるため
+        text_ui[3].text = mp_percent.ToString() + "%";//MPが半分以上でＳとかランクをつけるため
+        text_ui[4].text = item_percent.ToString() + "%";//アイテム補正
+        text_ui[5].text = overkill_percent.ToString() + "%";//サバイブ補正
         // Each rank_get call adds its bonus to get_exp and get_gold, so the four calls add up
         // their bonuses in turn.
-        text_ui[6].text = rank_get(hi);//ここのtextに「え」とか「ss」が入ります。
-        text_ui[7].text = rank_get(kai);//ここのtextに「え」とか「ss」が入ります。
-        text_ui[8].text = rank_get(sya_f);//ここのtextに「え」とか「ss」が入ります。
-        text_ui[9].text = rank_get(ru);//ここのtextに「え」とか「ss」が入ります。
-        // The total-rank multiplier is applied after all four additive bonuses. It also sets tmp,
-        // which score_set stores.
-        text_ui[10].text = rank_get2(tettei);//ここのtextに「え」とか「ss」が入ります。
+        text_ui[6].text = rank_get(hp_ratio);//ここのtextに「え」とか「ss」が入ります。
+        text_ui[7].text = rank_get(mp_ratio);//ここのtextに「え」とか「ss」が入ります。
+        text_ui[8].text = rank_get(item_ratio);//ここのtextに「え」とか「ss」が入ります。
+        text_ui[9].text = rank_get(overkill_ratio);//ここのtextに「え」とか「ss」が入ります。
+        // The total-rank multiplier is applied after all four additive bonuses. It also sets
+        // total_rank, which score_set stores.
+        text_ui[10].text = rank_get2(total_score);//ここのtextに「え」とか「ss」が入ります。
         text_ui[11].text = PlayerPrefs.GetInt("get_exp").ToString() + "EXP";//エクスペリエンスに加算するための数値
         text_ui[12].text = PlayerPrefs.GetInt("get_gold").ToString() + "Gold";//金に加算するための数値
-        text_ui[14].text = tettei.ToString();//総合スコア
+        text_ui[14].text = total_score.ToString();//総合スコア
 
 
 
@@ -80,15 +77,15 @@ public class result_data : MonoBehaviour
 
 
         //プレイヤープレフで加算。
-        int kin = PlayerPrefs.GetInt("get_gold") + PlayerPrefs.GetInt("gold");
+        int gold = PlayerPrefs.GetInt("get_gold") + PlayerPrefs.GetInt("gold");
         // Gold and EXP are added to the save only after every bonus has been applied.
-        PlayerPrefs.SetInt("gold", kin);
+        PlayerPrefs.SetInt("gold", gold);
 
-        int kezu = PlayerPrefs.GetInt("get_exp") + PlayerPrefs.GetInt("exp");
-        PlayerPrefs.SetInt("exp", kezu);
+        int exp = PlayerPrefs.GetInt("get_exp") + PlayerPrefs.GetInt("exp");
+        PlayerPrefs.SetInt("exp", exp);
 
         //シナリオでの自己ベストを上書きできるようにする関数(2扱い)
-        score_set(PlayerPrefs.GetInt("use_stage"), tettei);
+        score_set(PlayerPrefs.GetInt("use_stage"), total_score);
     }
 
 
@@ -97,48 +94,48 @@ public class result_data : MonoBehaviour
     string rank_get(float x)
     {
         string rank = "error";
-        int syogo = 0;
-        int syoudou = 0;
+        int get_gold = 0;
+        int get_exp = 0;
 
         // The thresholds are ratios, where 1 equals 100%. A ratio of 3 or more ranks SS.
         if (x >= 3)
         {
-            syoudou = PlayerPrefs.GetInt("get_exp") + 700;
-            syogo = PlayerPrefs.GetInt("get_gold") + 100;
-            PlayerPrefs.SetInt("get_exp", syoudou);
-            PlayerPrefs.SetInt("get_gold", syogo);
+            get_exp = PlayerPrefs.GetInt("get_exp") + 700;
+            get_gold = PlayerPrefs.GetInt("get_gold") + 100;
+            PlayerPrefs.SetInt("get_exp", get_exp);
+            PlayerPrefs.SetInt("get_gold", get_gold);
             rank = "SS";
         }
         else if (x < 3 && x >= 1)
         {
-            syoudou = PlayerPrefs.GetInt("get_exp") + 200;
-            syogo = PlayerPrefs.GetInt("get_gold") + 100;
-            PlayerPrefs.SetInt("get_exp", syoudou);
-            PlayerPrefs.SetInt("get_gold", syogo);
+            get_exp = PlayerPrefs.GetInt("get_exp") + 200;
+            get_gold = PlayerPrefs.GetInt("get_gold") + 100;
+            PlayerPrefs.SetInt("get_exp", get_exp);
+            PlayerPrefs.SetInt("get_gold", get_gold);
             rank = "S";
         }
         else if (x < 1 && x >= 0.8f)
         {
-            syoudou = PlayerPrefs.GetInt("get_exp") + 120;
-            syogo = PlayerPrefs.GetInt("get_gold") + 60;
-            PlayerPrefs.SetInt("get_exp", syoudou);
-            PlayerPrefs.SetInt("get_gold", syogo);
+            get_exp = PlayerPrefs.GetInt("get_exp") + 120;
+            get_gold = PlayerPrefs.GetInt("get_gold") + 60;
+            PlayerPrefs.SetInt("get_exp", get_exp);
+            PlayerPrefs.SetInt("get_gold", get_gold);
             rank = "A";
         }
         else if (x < 0.8f && x >= 0.5f)
         {
-            syoudou = PlayerPrefs.GetInt("get_exp") + 80;
-            syogo = PlayerPrefs.GetInt("get_gold") + 30;
-            PlayerPrefs.SetInt("get_exp", syoudou);
-            PlayerPrefs.SetInt("get_gold", syogo);
+            get_exp = PlayerPrefs.GetInt("get_exp") + 80;
+            get_gold = PlayerPrefs.GetInt("get_gold") + 30;
+            PlayerPrefs.SetInt("get_exp", get_exp);
+            PlayerPrefs.SetInt("get_gold", get_gold);
             rank = "B";
         }
         else if (x < 0.5f && x >= 0.2f)
         {
-            syoudou = PlayerPrefs.GetInt("get_exp") + 40;
-            syogo = PlayerPrefs.GetInt("get_gold") + 10;
-            PlayerPrefs.SetInt("get_exp", syoudou);
-            PlayerPrefs.SetInt("get_gold", syogo);
+            get_exp = PlayerPrefs.GetInt("get_exp") + 40;
+            get_gold = PlayerPrefs.GetInt("get_gold") + 10;
+            PlayerPrefs.SetInt("get_exp", get_exp);
+            PlayerPrefs.SetInt("get_gold", get_gold);
             rank = "C";
         }
 
@@ -149,8 +146,8 @@ public class result_data : MonoBehaviour
         else if (x < -0.3f)
         {
             // Rank F takes 500 from get_exp, which can make the award negative.
-            syoudou = PlayerPrefs.GetInt("get_exp") + -500;
-            PlayerPrefs.SetInt("get_exp", syoudou);
+            get_exp = PlayerPrefs.GetInt("get_exp") + -500;
+            PlayerPrefs.SetInt("get_exp", get_exp);
             rank = "F";
         }
 
@@ -163,7 +160,7 @@ public class result_data : MonoBehaviour
     string rank_get2(int x)
     {
         string rank = "未";
-        float ex_syoudou = 0f;
+        float ex_get_exp = 0f;
 
         if (x >= 400)
         {
@@ -171,38 +168,38 @@ public class result_data : MonoBehaviour
             text_ui[13].text = "EXP×2.0";
             // Multiplies the EXP after the additive bonuses, and the int cast truncates. For
             // example, 170 × 1.3 = 221.
-            ex_syoudou = PlayerPrefs.GetInt("get_exp") * 2.0f;
-            PlayerPrefs.SetInt("get_exp", (int)ex_syoudou);
+            ex_get_exp = PlayerPrefs.GetInt("get_exp") * 2.0f;
+            PlayerPrefs.SetInt("get_exp", (int)ex_get_exp);
         }
         else if (x < 400 && x >= 350)
         {
             rank = "S";
             text_ui[13].text = "EXP×1.5";
-            ex_syoudou = PlayerPrefs.GetInt("get_exp") * 1.5f;
-            PlayerPrefs.SetInt("get_exp", (int)ex_syoudou);
+            ex_get_exp = PlayerPrefs.GetInt("get_exp") * 1.5f;
+            PlayerPrefs.SetInt("get_exp", (int)ex_get_exp);
         }
         else if (x < 350 && x >= 300)
         {
             rank = "A";
             text_ui[13].text = "EXP×1.3";
-            ex_syoudou = PlayerPrefs.GetInt("get_exp") * 1.3f;
-            PlayerPrefs.SetInt("get_exp", (int)ex_syoudou);
+            ex_get_exp = PlayerPrefs.GetInt("get_exp") * 1.3f;
+            PlayerPrefs.SetInt("get_exp", (int)ex_get_exp);
 
         }
         else if (x < 300 && x >= 200)
         {
             rank = "B";
             text_ui[13].text = "EXP×1.2";
-            ex_syoudou = PlayerPrefs.GetInt("get_exp") * 1.2f;
-            PlayerPrefs.SetInt("get_exp", (int)ex_syoudou);
+            ex_get_exp = PlayerPrefs.GetInt("get_exp") * 1.2f;
+            PlayerPrefs.SetInt("get_exp", (int)ex_get_exp);
 
         }
         else if (x < 200 && x >= 100)
         {
             rank = "C";
             text_ui[13].text = "EXP×1.1";
-            ex_syoudou = PlayerPrefs.GetInt("get_exp") * 1.1f;
-            PlayerPrefs.SetInt("get_exp", (int)ex_syoudou);
+            ex_get_exp = PlayerPrefs.GetInt("get_exp") * 1.1f;
+            PlayerPrefs.SetInt("get_exp", (int)ex_get_exp);
 
 
         }
@@ -213,7 +210,7 @@ public class result_data : MonoBehaviour
             text_ui[13].text = "EXP×1.0";
 
         }
-        tmp = rank;//セーブ
+        total_rank = rank;//セーブ
         return rank;
     }
 
@@ -222,18 +219,18 @@ public class result_data : MonoBehaviour
     /// Stores a new best only when it is strictly higher than the saved one. A stage with no saved
     /// score reads as 0, so a score of 0 or less is never stored.
     /// </summary>
-    void score_set(int use_stage, int syrank)
+    void score_set(int use_stage, int score)
     {
-        string sceva;
-        string buf;
+        string score_key;
+        string rank_key;
 
-        sceva = "score_" + use_stage;//文字結合。
+        score_key = "score_" + use_stage;//文字結合。
 
-        if (syrank > PlayerPrefs.GetInt(sceva))
+        if (score > PlayerPrefs.GetInt(score_key))
         {
-            PlayerPrefs.SetInt(sceva, syrank);
-            buf = "rank_" + use_stage;
-            PlayerPrefs.SetString(buf, tmp);
+            PlayerPrefs.SetInt(score_key, score);
+            rank_key = "rank_" + use_stage;
+            PlayerPrefs.SetString(rank_key, total_rank);
 
         }
     }
