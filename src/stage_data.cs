@@ -23,7 +23,7 @@ public class stage_data : MonoBehaviour
     float[] volumeBGM = new float[5];
 
     
-    private bool boss_f, SP_f, Fin_f, battle;
+    private bool boss_f, SP_f, Fin_f, hit_cure;
     private int atk_p, back_d;
     private float item_p;
     private int cure_q;
@@ -262,7 +262,7 @@ public class stage_data : MonoBehaviour
         // drives MP to zero or below.
         int mp = (int)PlayerPrefs.GetFloat("now_mp") - PlayerPrefs.GetInt("A_cost");
         system_text[3].text = "MP:" + mp + "/" + PlayerPrefs.GetFloat("MP");
-        PlayerPrefs.SetFloat("now_mp",(float)mp);
+        PlayerPrefs.SetFloat("now_mp",mp);
 
         system_text[10].gameObject.SetActive(true);
         system_text[10].text = PlayerPrefs.GetString("A_skil_name");
@@ -285,7 +285,7 @@ public class stage_data : MonoBehaviour
 
         int mp = (int)PlayerPrefs.GetFloat("now_mp") - PlayerPrefs.GetInt("C_cost");
         system_text[3].text = "MP:" + mp + "/" + PlayerPrefs.GetFloat("MP");
-        PlayerPrefs.SetFloat("now_mp",(float)mp);
+        PlayerPrefs.SetFloat("now_mp",mp);
 
         system_text[10].gameObject.SetActive(true);
         system_text[10].text = PlayerPrefs.GetString("C_skil_name");
@@ -353,10 +353,10 @@ public class stage_data : MonoBehaviour
         system_text[10].gameObject.SetActive(false);
         system_text[11].gameObject.SetActive(false);
 
-        // Random.Range with ints excludes the upper bound, so slap is 0 to 10.
-        int slap = Random.Range(0, 11);
+        // Random.Range with ints excludes the upper bound, so rand is 0 to 10.
+        int rand = Random.Range(0, 11);
         int damege = 0;
-        int hp = PlayerPrefs.GetInt("e_H");
+        int e_hp = PlayerPrefs.GetInt("e_H");
 
         if (SP_f)
         {
@@ -364,7 +364,7 @@ public class stage_data : MonoBehaviour
             // The heal-on-hit check compares the skill's own power before base stats are added. SP
             // power 150 restores MP, and A power 60 restores HP, by half of the final damage.
             if (damege == 150){
-                battle = true;
+                hit_cure = true;
                 cure = false;
             }
             SP_f = false;
@@ -374,7 +374,7 @@ public class stage_data : MonoBehaviour
             damege = damege + PlayerPrefs.GetInt("A");
             if (damege == 60)
             {
-                battle = true;
+                hit_cure = true;
                 cure = true;
             }
         }
@@ -391,15 +391,15 @@ public class stage_data : MonoBehaviour
 
         if (atk_p == 1)
         {
-            // Example: A 20, A_base 30, slap 5 and e_B 5 give 50 damage. A negative result is
+            // Example: A 20, A_base 30, rand 5 and e_B 5 give 50 damage. A negative result is
             // clamped to 0 further down.
-            damege = damege + PlayerPrefs.GetInt("A_base") + slap - PlayerPrefs.GetInt("e_B");
+            damege = damege + PlayerPrefs.GetInt("A_base") + rand - PlayerPrefs.GetInt("e_B");
         }
         else if(atk_p == 2){
-            damege = damege + PlayerPrefs.GetInt("C_base") + slap - PlayerPrefs.GetInt("e_D");
+            damege = damege + PlayerPrefs.GetInt("C_base") + rand - PlayerPrefs.GetInt("e_D");
         }
         else if(atk_p == 3){
-            damege = damege + PlayerPrefs.GetInt("A_base") + PlayerPrefs.GetInt("C_base") + slap;
+            damege = damege + PlayerPrefs.GetInt("A_base") + PlayerPrefs.GetInt("C_base") + rand;
         }
 
         // P3 checks the gauge after the special move has already paid its cost. Doubling happens
@@ -413,27 +413,27 @@ public class stage_data : MonoBehaviour
 
         // cure_q is taken from the final, possibly doubled damage. For example, 90 damage heals
         // 45.
-        if(battle) {
+        if(hit_cure) {
             cure_q = damege / 2;
         }
         
-        hp = hp - damege;
+        e_hp = e_hp - damege;
 
         // Reflected damage can never finish the enemy off; it leaves at least 1 HP.
-        if(atk_p == 4 && hp < 1)
+        if(atk_p == 4 && e_hp < 1)
         {
-            hp = 1;
+            e_hp = 1;
         }
 
         // On stage 5, e_S doubles as the percent chance (1 to 100) that the enemy survives a
         // lethal hit with 1 HP.
-        if(PlayerPrefs.GetInt("use_stage") == 5 && hp < 1 && Random.Range(1,101) <= PlayerPrefs.GetInt("e_S"))
+        if(PlayerPrefs.GetInt("use_stage") == 5 && e_hp < 1 && Random.Range(1,101) <= PlayerPrefs.GetInt("e_S"))
         {
-            hp = 1;
+            e_hp = 1;
             StartCoroutine(P_skill("根性",false));
         }
 
-        PlayerPrefs.SetInt("e_H", hp);
+        PlayerPrefs.SetInt("e_H", e_hp);
         system_text[5].text = PlayerPrefs.GetInt("e_H").ToString();
 
         if (PlayerPrefs.GetInt("e_H") < 1){
@@ -460,9 +460,9 @@ public class stage_data : MonoBehaviour
             iTween.ShakePosition(boss_img, iTween.Hash("x", 0.3f, "y", 0.3f, "time", 0.5f));
         }
 
-        // In this path CureMethod clears battle and does not schedule the enemy turn; the Invoke
+        // In this path CureMethod clears hit_cure and does not schedule the enemy turn; the Invoke
         // below does that.
-        if (battle)
+        if (hit_cure)
         {
             CureMethod();
         }
@@ -611,32 +611,32 @@ public class stage_data : MonoBehaviour
     void DamegeMethod() {
         system_text[10].gameObject.SetActive(false);
         system_text[11].gameObject.SetActive(false);
-        int slap;
+        int rand;
         int e_atk = 0;
         int p_def = PlayerPrefs.GetInt("B_base");
-        int we_def = PlayerPrefs.GetInt("D_base");
-        int p_up = (int)PlayerPrefs.GetFloat("HP");
+        int m_def = PlayerPrefs.GetInt("D_base");
+        int max_hp = (int)PlayerPrefs.GetFloat("HP");
         int hp = (int)PlayerPrefs.GetFloat("now_hp");
         
-        slap = Random.Range(0, 11);
+        rand = Random.Range(0, 11);
 
         switch (PlayerPrefs.GetInt("use_stage"))
         {
             case 1:
             case 2:
-                e_atk = PlayerPrefs.GetInt("e_A") + slap - p_def;
+                e_atk = PlayerPrefs.GetInt("e_A") + rand - p_def;
                 break;
             case 3:
             case 4:
                 if(!boss_f){
-                    e_atk = PlayerPrefs.GetInt("e_A") + slap - p_def;
+                    e_atk = PlayerPrefs.GetInt("e_A") + rand - p_def;
                 }else{
-                    e_atk = PlayerPrefs.GetInt("e_C") + slap - we_def;
+                    e_atk = PlayerPrefs.GetInt("e_C") + rand - m_def;
                 }
                 break;
             case 5:
                 if(atk_p == 0){
-                    e_atk = PlayerPrefs.GetInt("e_A") + slap - p_def;
+                    e_atk = PlayerPrefs.GetInt("e_A") + rand - p_def;
                     if (e_atk < 0){ e_atk = 0; }
                     // シールエッジ also removes three times its damage from the SP gauge, and this can
                     // go below zero. The gauge then regains the damage taken, further down.
@@ -654,7 +654,7 @@ public class stage_data : MonoBehaviour
                     SE[1].PlayOneShot(SE[1].clip);
                     // アイスドレイン heals the enemy by its damage before any mirror or barrier
                     // reduction. The heal has no cap at the starting HP.
-                    e_atk = PlayerPrefs.GetInt("e_C") + slap - we_def;
+                    e_atk = PlayerPrefs.GetInt("e_C") + rand - m_def;
                     if (e_atk < 0){ e_atk = 0; }
                     int hp2 = PlayerPrefs.GetInt("e_H") + e_atk;
                     PlayerPrefs.SetInt("e_H", hp2);
@@ -663,7 +663,7 @@ public class stage_data : MonoBehaviour
                 else
                 {
                     // 呪いの刃 ignores the player's defence and adds a flat 70.
-                    e_atk = PlayerPrefs.GetInt("e_A") + PlayerPrefs.GetInt("e_C") + 70 + slap;
+                    e_atk = PlayerPrefs.GetInt("e_A") + PlayerPrefs.GetInt("e_C") + 70 + rand;
                 }
                 break;
             default:
@@ -698,7 +698,7 @@ public class stage_data : MonoBehaviour
         iTween.ShakePosition(BG_img, iTween.Hash("x", 0.3f, "y", 0.3f, "time", 0.5f));
         
         hp = hp - e_atk;
-        system_text[2].text = "HP:" + hp + "/" + p_up;
+        system_text[2].text = "HP:" + hp + "/" + max_hp;
         
         // Damage taken also fills the SP gauge.
         int sp2 = PlayerPrefs.GetInt("now_sp") + e_atk;
@@ -710,7 +710,7 @@ public class stage_data : MonoBehaviour
             system_text[4].color = new Color(1, 0, 0);
         }
 
-        PlayerPrefs.SetFloat("now_hp", (float)hp);
+        PlayerPrefs.SetFloat("now_hp", hp);
 
         float dead = PlayerPrefs.GetFloat("now_hp") / PlayerPrefs.GetFloat("HP");
         dead_c(dead, system_text[2]);
@@ -800,9 +800,9 @@ public class stage_data : MonoBehaviour
             
             // 根性 chance is S_base percent, capped at 50, and needs passive P4. It always sets HP
             // to 1, even when MP is the value that hit zero.
-            int sp = PlayerPrefs.GetInt("S_base");
-            if (sp > 50){ sp = 50; }
-            if (PlayerPrefs.GetInt("P4") == 1 && Random.Range(1, 101) <= sp)
+            int guts = PlayerPrefs.GetInt("S_base");
+            if (guts > 50){ guts = 50; }
+            if (PlayerPrefs.GetInt("P4") == 1 && Random.Range(1, 101) <= guts)
             {
                 StartCoroutine(P_skill("根性", true));
                 PlayerPrefs.SetFloat("now_hp",1.0f);
@@ -982,23 +982,23 @@ public class stage_data : MonoBehaviour
         if(cure == true) {
             int hp = (int)PlayerPrefs.GetFloat("now_hp");
             hp = hp + cure_q;
-            PlayerPrefs.SetFloat("now_hp", (float)hp);
+            PlayerPrefs.SetFloat("now_hp", hp);
             system_text[2].text = "HP:" + PlayerPrefs.GetFloat("now_hp") + "/" + PlayerPrefs.GetFloat("HP");
             float dead1 = PlayerPrefs.GetFloat("now_hp") / PlayerPrefs.GetFloat("HP");
             dead_c(dead1, system_text[2]);
         }else{
             int mp = (int)PlayerPrefs.GetFloat("now_mp");
             mp = mp + cure_q;
-            PlayerPrefs.SetFloat("now_mp",(float)mp);
+            PlayerPrefs.SetFloat("now_mp",mp);
             system_text[3].text = "MP:" + PlayerPrefs.GetFloat("now_mp") + "/" + PlayerPrefs.GetFloat("MP");
             float dead2 = PlayerPrefs.GetFloat("now_mp") / PlayerPrefs.GetFloat("MP");
             dead_c(dead2, system_text[3]);
         }
 
-        // With battle false, this is an item use, which takes the player's turn and queues the
-        // enemy turn. With battle true, it is the heal-on-hit from AsryMethod, which only clears
+        // With hit_cure false, this is an item use, which takes the player's turn and queues the
+        // enemy turn. With hit_cure true, it is the heal-on-hit from AsryMethod, which only clears
         // the flag.
-        if (!battle)
+        if (!hit_cure)
         {
             battle_panel[3].gameObject.SetActive(false);
             // Shows the enemy HP again after Item_button hid it.
@@ -1007,7 +1007,7 @@ public class stage_data : MonoBehaviour
         }
         else
         {
-            battle = false;
+            hit_cure = false;
         }
     }
 
