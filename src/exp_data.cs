@@ -187,23 +187,23 @@ public class exp_data : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("P2") == 1)
         {
-            Text P1_text = GameObject.Find("P2_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P2_text = GameObject.Find("P2_text").GetComponent<Text>();
+            P2_text.text = "取得済み";
         }
         if (PlayerPrefs.GetInt("P3") == 1)
         {
-            Text P1_text = GameObject.Find("P3_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P3_text = GameObject.Find("P3_text").GetComponent<Text>();
+            P3_text.text = "取得済み";
         }
         if (PlayerPrefs.GetInt("P4") == 1)
         {
-            Text P1_text = GameObject.Find("P4_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P4_text = GameObject.Find("P4_text").GetComponent<Text>();
+            P4_text.text = "取得済み";
         }
         if (PlayerPrefs.GetInt("P5") == 1)
         {
-            Text P1_text = GameObject.Find("P5_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P5_text = GameObject.Find("P5_text").GetComponent<Text>();
+            P5_text.text = "取得済み";
         }
 
     }
@@ -394,9 +394,9 @@ public class exp_data : MonoBehaviour
             exp_text.text = x.ToString() + "EXP";
 
             //数値上昇
-            int score = PlayerPrefs.GetInt("A_base");
-            score += 1;
-            PlayerPrefs.SetInt("A_base", score);
+            int base_value = PlayerPrefs.GetInt("A_base");
+            base_value += 1;
+            PlayerPrefs.SetInt("A_base", base_value);
 
             //表示数値更新
             abcds_text.text = "物理攻撃力:" + PlayerPrefs.GetInt("A_base")
@@ -437,9 +437,9 @@ public class exp_data : MonoBehaviour
             exp_text.text = x.ToString() + "EXP";
 
             //数値上昇
-            int score = PlayerPrefs.GetInt("B_base");
-            score += 2;
-            PlayerPrefs.SetInt("B_base", score);
+            int base_value = PlayerPrefs.GetInt("B_base");
+            base_value += 2;
+            PlayerPrefs.SetInt("B_base", base_value);
 
             //表示数値更新
             abcds_text.text = "物理攻撃力:" + PlayerPrefs.GetInt("A_base")
@@ -480,9 +480,9 @@ public class exp_data : MonoBehaviour
             exp_text.text = x.ToString() + "EXP";
 
             //数値上昇
-            int score = PlayerPrefs.GetInt("C_base");
-            score += 1;
-            PlayerPrefs.SetInt("C_base", score);
+            int base_value = PlayerPrefs.GetInt("C_base");
+            base_value += 1;
+            PlayerPrefs.SetInt("C_base", base_value);
 
             //表示数値更新
             abcds_text.text = "物理攻撃力:" + PlayerPrefs.GetInt("A_base")
@@ -523,9 +523,9 @@ public class exp_data : MonoBehaviour
             exp_text.text = x.ToString() + "EXP";
 
             //数値上昇
-            int score = PlayerPrefs.GetInt("D_base");
-            score += 2;
-            PlayerPrefs.SetInt("D_base", score);
+            int base_value = PlayerPrefs.GetInt("D_base");
+            base_value += 2;
+            PlayerPrefs.SetInt("D_base", base_value);
 
             //表示数値更新
             abcds_text.text = "物理攻撃力:" + PlayerPrefs.GetInt("A_base")
@@ -567,9 +567,9 @@ public class exp_data : MonoBehaviour
 
 
             //数値上昇
-            int score = PlayerPrefs.GetInt("S_base");
-            score += 1;
-            PlayerPrefs.SetInt("S_base", score);
+            int base_value = PlayerPrefs.GetInt("S_base");
+            base_value += 1;
+            PlayerPrefs.SetInt("S_base", base_value);
 
             //表示数値更新
             abcds_text.text = "物理攻撃力:" + PlayerPrefs.GetInt("A_base")
@@ -637,8 +637,8 @@ public class exp_data : MonoBehaviour
             PlayerPrefs.SetInt("exp", x);
 
             //取得テキスト
-            Text P1_text = GameObject.Find("P2_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P2_text = GameObject.Find("P2_text").GetComponent<Text>();
+            P2_text.text = "取得済み";
         }
         else
         {
@@ -664,8 +664,8 @@ public class exp_data : MonoBehaviour
             PlayerPrefs.SetInt("exp", x);
 
             //取得テキスト
-            Text P1_text = GameObject.Find("P3_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P3_text = GameObject.Find("P3_text").GetComponent<Text>();
+            P3_text.text = "取得済み";
         }
         else
         {
@@ -691,8 +691,8 @@ public class exp_data : MonoBehaviour
             PlayerPrefs.SetInt("exp", x);
 
             //取得テキスト
-            Text P1_text = GameObject.Find("P4_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P4_text = GameObject.Find("P4_text").GetComponent<Text>();
+            P4_text.text = "取得済み";
         }
         else
         {
@@ -718,8 +718,8 @@ public class exp_data : MonoBehaviour
             PlayerPrefs.SetInt("exp", x);
 
             //取得テキスト
-            Text P1_text = GameObject.Find("P5_text").GetComponent<Text>();
-            P1_text.text = "取得済み";
+            Text P5_text = GameObject.Find("P5_text").GetComponent<Text>();
+            P5_text.text = "取得済み";
         }
         else
         {
