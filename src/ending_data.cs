@@ -22,11 +22,11 @@ public class ending_data : MonoBehaviour
         st.text = "Touch Start";
 
         //テキスト非表示
-        GameObject a = GameObject.Find("text_parent");
-        for (int b = 0; b < a.transform.childCount; b++)
+        GameObject text_parent = GameObject.Find("text_parent");
+        for (int i = 0; i < text_parent.transform.childCount; i++)
         {
-            texts[b] = a.transform.GetChild(b).gameObject;
-            texts[b].gameObject.SetActive(false);
+            texts[i] = text_parent.transform.GetChild(i).gameObject;
+            texts[i].gameObject.SetActive(false);
         }
         texts[0].gameObject.SetActive(true);
 

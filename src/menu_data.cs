@@ -54,16 +54,16 @@ public class menu_data : MonoBehaviour
 
         // A save with scenario N unlocks buttons 1 to N. The +1 makes the loop's upper bound
         // exclusive.
-        int a = PlayerPrefs.GetInt("scenario") + 1;
+        int unlock_end = PlayerPrefs.GetInt("scenario") + 1;
 
         // Caps unlocking at buttons 1 to 6, even when the saved scenario is higher.
-        if(a > 7)
+        if(unlock_end > 7)
         {
-            a = 7;
+            unlock_end = 7;
         }
 
 
-        for (int i = 1; i < a; i++)
+        for (int i = 1; i < unlock_end; i++)
         {
             //既にクリアーしているシナリオのみアクティブにする。最初の要素は対象外なのでi=1から始まっている。
             scenarios[i].gameObject.SetActive(true);
